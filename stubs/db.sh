@@ -1,0 +1,5 @@
+# Stand-in for the SQL Server behind the application server: starts PostgreSQL and (re)creates the mes database.
+set -e
+service postgresql start
+su postgres -c "psql -q -c \"alter user postgres password 'postgres'\" -c 'drop database if exists mes with (force)' -c 'create database mes'"
+su postgres -c "psql -q -v ON_ERROR_STOP=1 -d mes" < "$(dirname "$0")/../src/Com.Garravik.MES1/Editor/Editor/sql/schema.sql"
