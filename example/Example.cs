@@ -1,4 +1,4 @@
-#:project ../src/Com.Garravik.MES1/Editor/Editor/Editor.csproj
+#:project ../src/Com.Garravik.MES/Editor/Editor/Editor.csproj
 using System.Data;
 using ApServerProvider;
 using Com.Garravik.MES.App;

@@ -2,4 +2,4 @@
 set -e
 service postgresql start
 su postgres -c "psql -q -c \"alter user postgres password 'postgres'\" -c 'drop database if exists mes with (force)' -c 'create database mes'"
-su postgres -c "psql -q -v ON_ERROR_STOP=1 -d mes" < "$(dirname "$0")/../src/Com.Garravik.MES1/Editor/Editor/sql/schema.sql"
+su postgres -c "psql -q -v ON_ERROR_STOP=1 -d mes" < "$(dirname "$0")/../src/Com.Garravik.MES/Editor/Editor/sql/schema.sql"
