@@ -92,9 +92,9 @@ namespace Com.Garravik.MES.App
         /// <returns></returns>
         public bool ChangeDetailStatus(bool status, DataRow dr)
         {
-            string aGuid = dr["cust_pdline_id"].ToString();
+            string aCustPdlineId = dr["cust_pdline_id"].ToString();
             string aStatus = string.Empty;
-            string aSql = "update dbo.sys_cust_pdline set enabled=@status where cust_pdline_id=@part_id";
+            string aSql = "update dbo.sys_cust_pdline set enabled=@status where cust_pdline_id=@cust_pdline_id";
             if (status)
             {
                 aStatus = "Y";
@@ -105,7 +105,7 @@ namespace Com.Garravik.MES.App
             }
             Hashtable aHTable = new Hashtable();
             aHTable.Add("@status", aStatus);
-            aHTable.Add("@part_id", aGuid);
+            aHTable.Add("@cust_pdline_id", aCustPdlineId);
             return _remotingProxy.ExecuteNonQuery(aSql, aHTable) > 0;
         }
 
@@ -116,10 +116,10 @@ namespace Com.Garravik.MES.App
         /// <returns></returns>
         public bool DeleteDetail(DataRow dr)
         {
-            string aGuid = dr["cust_pdline_id"].ToString();
-            string aSql = "delete from sys_cust_pdline where cust_pdline_id = @guid";
+            string aCustPdlineId = dr["cust_pdline_id"].ToString();
+            string aSql = "delete from sys_cust_pdline where cust_pdline_id = @cust_pdline_id";
             Hashtable aHTable = new Hashtable();
-            aHTable.Add("@guid", aGuid);
+            aHTable.Add("@cust_pdline_id", aCustPdlineId);
             return _remotingProxy.ExecuteNonQuery(aSql, aHTable) > 0;
         }
     }
