@@ -42,7 +42,7 @@ namespace Com.Garravik.MES.App
         }
 
         /// <summary>
-        /// 客户生产线别定义中判断名称是否在名称是否存在数据库（存在返回为True，反之为False）
+        /// 客户生产线别定义中判断名称是否存在于数据库（存在返回为True，反之为False）
         /// </summary>
         /// <param name="aPDLineName"></param>
         /// <returns></returns>
